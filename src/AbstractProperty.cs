@@ -38,7 +38,7 @@ namespace JsonRules
             {
                 if (IsMandatory)
                 {
-                    throw new RuleArrayElementMissingException(Index.Value, token);
+                    throw new RuleArrayElementMissingException(Index.Value, parentToken);
                 }
                 return;
             }

@@ -28,9 +28,7 @@ namespace JsonRules
         {
             base.Check(parentToken);
 
-            // This looks the array up again with SelectToken(Field) and not GetToken, so it takes
-            // the Field path even when Index is set.
-            var arrayToken = parentToken.SelectToken(Field) as JArray;
+            var arrayToken = GetToken(parentToken) as JArray;
             if (arrayToken != null)
             {
                 var childrenProperty = new T();

@@ -70,7 +70,8 @@ namespace JsonRules
     public class RuleArrayElementMissingException : RuleException
     {
         /// <summary>
-        /// The token passed in may be null when the element is null or absent.
+        /// The token here is the array, so the message names the missing element and the array it
+        /// was expected in.
         /// </summary>
         public RuleArrayElementMissingException(Int32 index, JToken token) : base(String.Format("Отсутствует обязательный элемент [{0}] в массиве {1}", index, token.Path))
         { }

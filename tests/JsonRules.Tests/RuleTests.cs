@@ -14,6 +14,17 @@ namespace JsonRules.Tests
         }
     }
 
+    public class IntArr : ArrayProperty<IntegerProperty>
+    { }
+
+    public class MandatoryInt : IntegerProperty
+    {
+        public MandatoryInt()
+        {
+            IsMandatory = true;
+        }
+    }
+
     public class RuleTests
     {
         private static String Lines(params String[] lines)
@@ -69,6 +80,22 @@ namespace JsonRules.Tests
             var rule = new ArrayProperty<Item>("items");
             var ex = Assert.Throws<RuleChildrenException>(() => rule.Check(JToken.Parse("{\"items\":[{\"n\":1},{\"n\":\"x\"},{}]}")));
             Assert.Equal(Lines("У поля items[1].n неверный тип: String вместо Integer", "Отсутствует обязательное свойство n в элементе items[2]"), ex.Message);
+        }
+
+        [Fact]
+        public void ArraysOfArraysAndArraysAsTheTokenItselfAreChecked()
+        {
+            var ex = Assert.Throws<RuleChildrenException>(() => new ArrayProperty<IntArr>("m").Check(JToken.Parse("{\"m\":[[1,2],[3,\"x\"]]}")));
+            Assert.Equal("У элемента [1] неверный тип: String вместо Integer", ex.Message);
+            ex = Assert.Throws<RuleChildrenException>(() => new ArrayProperty<IntegerProperty>().Check(JToken.Parse("[1,\"x\"]")));
+            Assert.Equal("У элемента [1] неверный тип: String вместо Integer", ex.Message);
+        }
+
+        [Fact]
+        public void MissingElementNamesItsArray()
+        {
+            var ex = Assert.Throws<RuleChildrenException>(() => new ArrayProperty<MandatoryInt>("a").Check(JToken.Parse("{\"a\":[1,null]}")));
+            Assert.Equal("Отсутствует обязательный элемент [1] в массиве a", ex.Message);
         }
 
         [Fact]
