@@ -11,6 +11,8 @@ namespace JsonRules
     /// </summary>
     public class DynamicObjectProperty<T> : AbstractProperty where T : AbstractProperty, new()
     {
+        private static Regex _plainKeyRegex = new Regex(@"^\w+\z", RegexOptions.Compiled);
+
         public override JTokenType Type
         {
             get
@@ -46,9 +48,9 @@ namespace JsonRules
                         {
                             throw new RulePropertyNameRegexException(prop, PropertyNameRegex);
                         }
-                        // Because the key becomes a SelectToken path, keys containing dots or
-                        // brackets resolve as paths and not as literal names.
-                        property.Field = prop.Name;
+                        // The key becomes a SelectToken path; any key but a plain word is quoted as
+                        // ['key'], so that dots or brackets in it stay part of the name.
+                        property.Field = _plainKeyRegex.IsMatch(prop.Name) ? prop.Name : "['" + prop.Name.Replace(@"\", @"\\").Replace("'", @"\'") + "']";
                         property.Check(objectToken);
                     }
                     catch (RuleException ex)

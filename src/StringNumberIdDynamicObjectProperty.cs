@@ -9,7 +9,7 @@ namespace JsonRules
     /// </summary>
     public class StringNumberIdDynamicObjectProperty<T> : DynamicObjectProperty<T> where T : AbstractProperty, new()
     {
-        private static Regex _regex = new Regex(@"^\d+$", RegexOptions.Compiled);
+        private static Regex _regex = new Regex(@"^\d+\z", RegexOptions.Compiled);
 
         public override Regex PropertyNameRegex
         {

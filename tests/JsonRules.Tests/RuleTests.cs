@@ -105,6 +105,10 @@ namespace JsonRules.Tests
             var ex = Assert.Throws<RuleChildrenException>(() => rule.Check(JToken.Parse("{\"m\":{\"ok\":1,\"bad\":\"x\"}}")));
             Assert.Equal(Lines("Произошли ошибки во время проверки свойств элемента m",
                 "У поля m.bad неверный тип: String вместо Integer"), ex.Message);
+            // Keys with dots or brackets are names, not paths.
+            ex = Assert.Throws<RuleChildrenException>(() => new DynamicObjectProperty<IntegerProperty>("m").Check(JToken.Parse("{\"m\":{\"a.b\":\"x\",\"c]\":1}}")));
+            Assert.Equal(Lines("Произошли ошибки во время проверки свойств элемента m",
+                "У поля m['a.b'] неверный тип: String вместо Integer"), ex.Message);
         }
 
         [Fact]
@@ -159,7 +163,7 @@ namespace JsonRules.Tests
             var rule = new StringNumberIdDynamicObjectProperty<IntegerProperty>();
             var ex = Assert.Throws<RuleChildrenException>(() => rule.Check(JToken.Parse("{\"4a\":\"x\"}")));
             Assert.Equal(Lines("Произошли ошибки во время проверки свойств элемента ",
-                "Имя поля \"4a\" не прошло проверку на регулярное выражение \"^\\d+$\""), ex.Message);
+                "Имя поля \"4a\" не прошло проверку на регулярное выражение \"^\\d+\\z\""), ex.Message);
         }
 
         [Fact]
