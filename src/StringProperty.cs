@@ -38,7 +38,7 @@ namespace JsonRules
                 {
                     return;
                 }
-                // For a String token, ToString returns the JSON text with its quotes, and the
+                // For a String token, ToString returns the bare value without quotes, and the
                 // pattern is applied to that text.
                 var value = token.ToString();
                 if (! Regex.IsMatch(value))
