@@ -29,7 +29,7 @@ namespace JsonRules
         /// </summary>
         protected void CheckByIndex(JToken parentToken)
         {
-            if (!(parentToken.Type == JTokenType.Array))
+            if (parentToken.Type != JTokenType.Array)
             {
                 throw new RuleException(String.Format("Элемент {0} не является массивом", parentToken.Path));
             }
