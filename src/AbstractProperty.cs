@@ -54,7 +54,6 @@ namespace JsonRules
         /// </summary>
         protected JToken GetToken(JToken parentToken)
         {
-            JToken token;
             if (Index.HasValue)
             {
                 var arrayToken = parentToken as JArray;
@@ -65,13 +64,9 @@ namespace JsonRules
             }
             if (String.IsNullOrEmpty(Field))
             {
-                token = parentToken;
+                return parentToken;
             }
-            else
-            {
-                token = parentToken.SelectToken(Field);
-            }
-            return token;
+            return parentToken.SelectToken(Field);
         }
 
         /// <summary>
