@@ -32,7 +32,7 @@ namespace JsonRules.Tests
             return String.Join(Environment.NewLine, lines);
         }
 
-        // The jobs, one test each.
+        // What the library offers, one test each.
 
         [Fact]
         public void TypedFieldsAcceptTheirTypes()
@@ -126,7 +126,7 @@ namespace JsonRules.Tests
             Assert.Equal(expected, ex.ToString());
         }
 
-        // The rules and error paths that the jobs rest on.
+        // The rules and error paths that those rest on.
 
         [Fact]
         public void MandatoryFieldsFailWhenMissingOrNullAndOptionalOnesPass()
